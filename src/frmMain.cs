@@ -86,12 +86,7 @@ namespace NewsLetter
 					WriteLog("Launching cBrowser.exe");
                     pIExplorer.Start();
 
-					// Busy-waits on HasExited, so the UI thread spins at full CPU and pumps no
-					// messages until the browser process ends.
-					while (pIExplorer.HasExited == false)
-					{
-						this.Visible = false;
-					}
+					pIExplorer.WaitForExit();
 					iExitCode = pIExplorer.ExitCode;
 					// Only a negative browser exit code shows the warning; the launcher itself
 					// still exits with 0 afterwards.
@@ -136,15 +131,15 @@ namespace NewsLetter
 				oSR = new StreamWriter(sPath, true);
 
 				// Example: 5 March 2024 at 09:07:03.045 gives "05\03\2024|09:07:03:045|".
-				// DateTime.Now is read per field, so fields can straddle a tick.
+				DateTime dtNow = DateTime.Now;
 				string sText = 
-					DateTime.Now.Day.ToString().PadLeft(2, '0') + "\\" +
-					DateTime.Now.Month.ToString().PadLeft(2, '0') + "\\" +
-					DateTime.Now.Year.ToString() + "|" +
-					DateTime.Now.TimeOfDay.Hours.ToString().PadLeft(2, '0') + ":" +
-					DateTime.Now.TimeOfDay.Minutes.ToString().PadLeft(2, '0') + ":" +
-					DateTime.Now.TimeOfDay.Seconds.ToString().PadLeft(2, '0') + ":" +
-					DateTime.Now.TimeOfDay.Milliseconds.ToString().PadLeft(3, '0') +
+					dtNow.Day.ToString().PadLeft(2, '0') + "\\" +
+					dtNow.Month.ToString().PadLeft(2, '0') + "\\" +
+					dtNow.Year.ToString() + "|" +
+					dtNow.TimeOfDay.Hours.ToString().PadLeft(2, '0') + ":" +
+					dtNow.TimeOfDay.Minutes.ToString().PadLeft(2, '0') + ":" +
+					dtNow.TimeOfDay.Seconds.ToString().PadLeft(2, '0') + ":" +
+					dtNow.TimeOfDay.Milliseconds.ToString().PadLeft(3, '0') +
 					"|";
 
 				oSR.WriteLine(sText + sLogLine);
